@@ -153,8 +153,8 @@ namespace MSSSageBussiness
                 BusinessFornecedor = new SageBGCOApi10.Fornecedores();
                 string sCod = dtCLI["CLICOD"].ToString();
                 // The "F." prefix is removed so the supplier code matches the package. A code
-                // shorter than 2 characters throws and is reported through sMsg.
-                if (sCod.Substring(0, 2).ToUpper() == "F.")
+                // shorter than 2 characters is kept as it is.
+                if (cStrings.sysLeft(sCod, 2).ToUpper() == "F.")
                     sCod = sCod.Substring(2, sCod.Length - 2);
 
                 int iRet = BusinessFornecedor.Ler(sCod, "");
@@ -251,9 +251,9 @@ namespace MSSSageBussiness
                 if (sCategoria == "6" || sCategoria == "7")
                 {
                     // Supplier invoices, categories 6 and 7, drop the "F." prefix so the code
-                    // matches the supplier in the package. A code shorter than 2 characters throws
-                    // and is reported through sMsg.
-                    if (sCLI.Substring(0, 2).ToUpper() == "F.")
+                    // matches the supplier in the package. A code shorter than 2 characters is kept
+                    // as it is.
+                    if (cStrings.sysLeft(sCLI, 2).ToUpper() == "F.")
                         sCLI = sCLI.Substring(2, sCLI.Length - 2);
                 }
 

@@ -3,6 +3,8 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using Xunit;
 
 // o stand-in e o cSAGEBusiness guardam estado estático
@@ -50,6 +52,15 @@ namespace MSSSageBussiness.Tests
 
             dt.Rows.Add(dr);
             return dr;
+        }
+
+        // texto encriptado como o MSS o guarda: AES com chave e IV de PBKDF2, em Base64
+        protected static string Encriptar(string sTexto, string sSenha, string sExtra)
+        {
+            byte[] bChave = Rfc2898DeriveBytes.Pbkdf2(sSenha, Encoding.UTF8.GetBytes(sExtra), MSSDUtils.cEncryption.iIteracoes, HashAlgorithmName.SHA256, 48);
+            Aes aes = Aes.Create();
+            aes.Key = bChave[..32];
+            return Convert.ToBase64String(aes.EncryptCbc(Encoding.UTF8.GetBytes(sTexto), bChave[32..]));
         }
 
         // aponta o cDatabase para uma cópia do ficheiro com os parâmetros "PAR=valor;..." mudados

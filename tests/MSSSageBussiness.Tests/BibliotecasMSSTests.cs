@@ -2,8 +2,6 @@ using MSSDatabase;
 using MSSDriver;
 using MSSDUtils;
 using System;
-using System.Security.Cryptography;
-using System.Text;
 using Xunit;
 
 namespace MSSSageBussiness.Tests
@@ -41,12 +39,7 @@ namespace MSSSageBussiness.Tests
         [Fact]
         public void Decrypt_MSS_desencripta_e_recusa_texto_errado()
         {
-            byte[] bChave = Rfc2898DeriveBytes.Pbkdf2("senha", Encoding.UTF8.GetBytes("extra"), cEncryption.iIteracoes, HashAlgorithmName.SHA256, 48);
-            Aes aes = Aes.Create();
-            aes.Key = bChave[..32];
-            string sEnc = Convert.ToBase64String(aes.EncryptCbc(Encoding.UTF8.GetBytes("segredo"), bChave[32..]));
-
-            cEncryption.Decrypt_MSS(sEnc, "senha", "extra", out string sRes, out string sMsg);
+            cEncryption.Decrypt_MSS(Encriptar("segredo", "senha", "extra"), "senha", "extra", out string sRes, out string sMsg);
             Assert.Equal(("segredo", ""), (sRes, sMsg));
 
             cEncryption.Decrypt_MSS("não é base64", "senha", "extra", out sRes, out sMsg);
