@@ -668,6 +668,10 @@ namespace MSSSageBussiness
                         else
                             sOrigDoc = drDoc["DOCERP"].ToString();
 
+                        // The lookups above can leave cDriver's not-found message in sMsg even
+                        // when the raw code is used, so it is cleared as in pRecibo.
+                        sMsg = "";
+
                         BusinessDocComercialLin.Ordoc = sOrigDoc;
                         BusinessDocComercialLin.Ornum = cConversions.sysStringToInt(drDCL["DCLOND"].ToString());
                         BusinessDocComercialLin.Orserie = (short)cConversions.sysStringToInt(drDCL["DCLOSR"].ToString());
@@ -1093,7 +1097,12 @@ namespace MSSSageBussiness
         // -------------------------------------------
         private static string pGetArtTaxa(string sArtigo)
         {
-            return "";
+            // código do artigo da taxa associada ao artigo, "" quando não tem
+            BusinessArtigos = new SageBGCOApi10.Artigos();
+            if (BusinessArtigos.Ler(sArtigo, "") != 0)
+                return "";
+
+            return BusinessArtigos.ArtigoTaxa;
         }
         // -------------------------------------------
         // Tabela nextar de documentos verificar se existe

@@ -12,19 +12,19 @@ namespace SageBGCOApi10
 
     public class DocumentoContabilisticoClass : DocumentoContabilistico
     {
-        public SageBGCOApi10.DocumentoComercial Comercial = null;
-        public SageBGCOApi10.DocumentoFinanceiro Financeiro = null;
+        public DocumentoComercialClass Comercial = null;
+        public DocumentoFinanceiroClass Financeiro = null;
         private string sUltimaMensagem = "";
 
         public int DocumentoComercial(ref SageBGCOApi10.DocumentoComercial Documento)
         {
-            Comercial = Documento;
+            Comercial = (DocumentoComercialClass)Documento;
             return 0;
         }
 
         public int DocumentoFinanceiro(ref SageBGCOApi10.DocumentoFinanceiro Documento)
         {
-            Financeiro = Documento;
+            Financeiro = (DocumentoFinanceiroClass)Documento;
             return 0;
         }
 
