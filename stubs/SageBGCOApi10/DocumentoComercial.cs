@@ -11,25 +11,13 @@ namespace SageBGCOApi10
     {
     }
 
-    public class DocumentoComercialClass : Registo<DocumentoComercialClass>, DocumentoComercial
+    public class DocumentoComercialClass : Documento<DocumentoComercialClass, DocumentosGcLin>, DocumentoComercial
     {
         public SageBGCOData10.DLDocumentosGcCab cab { get; set; } = new SageBGCOData10.DLDocumentosGcCab();
         public eOrigemDocumento Origem { get; set; }
         public decimal TotalDocumentoComIVA { get; set; }
         public Bancos Bancos { get; set; }
-        public List<DocumentosGcLin> Linhas { get; set; } = new List<DocumentosGcLin>();
         public List<LotesLinha> Lotes { get; set; } = new List<LotesLinha>();
-
-        public int Ler(string Tipodoc, int NumDoc, short Serie, short Ano, string FichXML = "")
-        {
-            return pLer(Memoria.Chave(Tipodoc, NumDoc, Serie, Ano));
-        }
-
-        public short AdicionaLinha(DocumentosGcLin Linha)
-        {
-            Linhas.Add(Linha);
-            return 0;
-        }
 
         public short AdicionaLote(LotesLinha Lote)
         {
@@ -61,14 +49,9 @@ namespace SageBGCOApi10
             get { return Memoria.DocumentosComerciais; }
         }
 
-        protected override string Chave()
+        protected override (string sTipo, int iNum, short iSerie, short iAno, string sTerceiro) Cabecalho()
         {
-            return Memoria.Chave(cab.TipoDocumento, cab.NossoNoDocumento, cab.Serie, cab.Ano);
-        }
-
-        protected override string pEmFalta()
-        {
-            return cab.TipoDocumento == "" ? "Tipo de documento em falta" : cab.Terceiro == "" ? "Terceiro em falta" : Linhas.Count == 0 ? "Documento sem linhas" : "";
+            return (cab.TipoDocumento, cab.NossoNoDocumento, cab.Serie, cab.Ano, cab.Terceiro);
         }
     }
 }

@@ -11,35 +11,18 @@ namespace SageBGCOApi10
     {
     }
 
-    public class DocumentoFinanceiroClass : Registo<DocumentoFinanceiroClass>, DocumentoFinanceiro
+    public class DocumentoFinanceiroClass : Documento<DocumentoFinanceiroClass, DocumentosCcLin>, DocumentoFinanceiro
     {
         public SageBGCOData10.DLDocumentosCcCab cab { get; set; } = new SageBGCOData10.DLDocumentosCcCab();
-        public List<DocumentosCcLin> Linhas { get; set; } = new List<DocumentosCcLin>();
-
-        public int Ler(string Tipodoc, int NumDoc, short Serie, short Ano, string FichXML = "")
-        {
-            return pLer(Memoria.Chave(Tipodoc, NumDoc, Serie, Ano));
-        }
-
-        public short AdicionaLinha(DocumentosCcLin Linha)
-        {
-            Linhas.Add(Linha);
-            return 0;
-        }
 
         protected override Dictionary<string, DocumentoFinanceiroClass> Tabela
         {
             get { return Memoria.DocumentosFinanceiros; }
         }
 
-        protected override string Chave()
+        protected override (string sTipo, int iNum, short iSerie, short iAno, string sTerceiro) Cabecalho()
         {
-            return Memoria.Chave(cab.TipoDocumento, cab.NumeroDocumento, cab.Serie, cab.Ano);
-        }
-
-        protected override string pEmFalta()
-        {
-            return cab.TipoDocumento == "" ? "Tipo de documento em falta" : cab.Terceiro == "" ? "Terceiro em falta" : Linhas.Count == 0 ? "Documento sem linhas" : "";
+            return (cab.TipoDocumento, cab.NumeroDocumento, cab.Serie, cab.Ano, cab.Terceiro);
         }
     }
 }
