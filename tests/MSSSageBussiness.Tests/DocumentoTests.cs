@@ -76,21 +76,24 @@ namespace MSSSageBussiness.Tests
         [Fact]
         public void pDocumento_fatura_de_fornecedor_sem_prefixo()
         {
-            Assert.True(Documento(Cab("FF", 30, "DCCCLI=F.55"), new[] { Lin("FF", 30, 1, "DCLTDC=10;DCLTD2=5") }, "7", out string sMsg), sMsg);
+            Assert.True(Documento(Cab("FF", 30, "DCCCLI=F.55;DCCTIP=P;DCCDTE=20261215"), new[] { Lin("FF", 30, 1, "DCLTDC=10;DCLTD2=5") }, "7", out string sMsg), sMsg);
 
             DocumentoComercialClass doc = Guardado("VFA", 30);
-            Assert.Equal(("55", 14.5m), (doc.cab.Terceiro, doc.Linhas[0].TaxaDesconto));
+            Assert.Equal(("55", 14.5m, new DateTime(2026, 12, 15).ToShortDateString()), (doc.cab.Terceiro, doc.Linhas[0].TaxaDesconto, doc.cab.DataVencimento));
         }
 
         [Fact]
         public void pDocumento_nota_de_encomenda_ao_custo_medio()
         {
             Memoria.CustosMedios[Memoria.Chave("A", "A4")] = 7.25m;
+            Memoria.CustosMedios[Memoria.Chave("A", "A3")] = 6.5m;
 
             Assert.True(Documento(Cab("NE", 40), new[] { Lin("NE", 40, 1) }, "1", out string sMsg), sMsg);
+            Assert.True(Documento(Cab("TR", 41), new[] { Lin("TR", 41, 1) }, "5", out sMsg), sMsg);
 
-            DocumentoComercialClass doc = Guardado("ECL", 0);
+            DocumentoComercialClass doc = Guardado("ECL", 0), tra = Guardado("TRA", 41);
             Assert.Equal(("A3", 4, "A4", 7.25m), (doc.cab.Terceiro, doc.cab.TipoTerceiro, doc.Linhas[0].Armazem, doc.Linhas[0].PrecoUnitario));
+            Assert.Equal(("A4", "A3", 6.5m), (tra.cab.Terceiro, tra.Linhas[0].Armazem, tra.Linhas[0].PrecoUnitario));
         }
 
         [Fact]
