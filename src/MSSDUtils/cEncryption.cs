@@ -27,8 +27,7 @@ namespace MSSDUtils
                 using (Aes aes = Aes.Create())
                 {
                     aes.Key = bChave[..32];
-                    aes.IV = bChave[32..];
-                    sResult = Encoding.UTF8.GetString(aes.DecryptCbc(Convert.FromBase64String(sText), aes.IV));
+                    sResult = Encoding.UTF8.GetString(aes.DecryptCbc(Convert.FromBase64String(sText), bChave[32..]));
                 }
             }
             catch (Exception exc)

@@ -31,6 +31,10 @@ namespace MSSSageBussiness.Tests
             new[] { "BAN", "CODIGO DOCBAN" },
         };
 
+        // o vendedor atual e a tabela de tipos de documento bancário, como o chamador os passa
+        protected static readonly DataRow drUSR = Linha("USR", "USRZona=Z1;USRSubZona=PT;USRSeccao=S1;USRACL=|x|A3|A4;USRpraca=LX");
+        protected static readonly DataTable dtBAN = Linha("BAN", "CODIGO=CH;DOCBAN=CHQ").Table;
+
         protected Ajuda()
         {
             cDatabase.sDatabasePath = sShipped;

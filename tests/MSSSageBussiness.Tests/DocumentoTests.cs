@@ -8,8 +8,6 @@ namespace MSSSageBussiness.Tests
 {
     public class DocumentoTests : Ajuda
     {
-        private static readonly DataRow drUSR = Linha("USR", "USRSeccao=S1;USRACL=|x|A3|A4;USRpraca=LX");
-        private static readonly DataTable dtBAN = Linha("BAN", "CODIGO=CH;DOCBAN=CHQ").Table;
         private static readonly string sHoje = new DateTime(2026, 12, 14).ToShortDateString();
 
         private static DataRow Cab(string sTpd, int iNdc, string sExtra = "")

@@ -8,9 +8,6 @@ namespace MSSSageBussiness.Tests
 {
     public class ReciboTests : Ajuda
     {
-        private static readonly DataRow drUSR = Linha("USR", "USRSeccao=S1;USRpraca=LX");
-        private static readonly DataTable dtBAN = Linha("BAN", "CODIGO=CH;DOCBAN=CHQ").Table;
-
         private static DataRow Cab(int iNdc, string sExtra = "")
         {
             return Linha("RCC", "RCCTPD=RE;RCCNDC=" + iNdc + ";RCCSER=1;RCCDTA=20261214;RCCCLI=C10;RCCVLR=100;RCCVLD=2;RCCTXD=2;" + sExtra);

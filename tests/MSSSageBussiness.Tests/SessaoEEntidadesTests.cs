@@ -7,8 +7,6 @@ namespace MSSSageBussiness.Tests
 {
     public class SessaoEEntidadesTests : Ajuda
     {
-        private static readonly DataRow drUSR = Linha("USR", "USRZona=Z1;USRSubZona=PT;USRACL=|||A1");
-
         private static DataRow Cliente(string sCod, string sNome, string sExtra = "")
         {
             return Linha("CLI", "CLICOD=" + sCod + ";CLINOM=" + sNome + ";CLIPRC=1;CLIPLA=1500.5;CLIACL=|||S||||||V01\u0003||www.loja.pt;" + sExtra);
