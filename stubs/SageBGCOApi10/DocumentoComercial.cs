@@ -2,6 +2,7 @@
 // lotes e dados bancários), guardado por tipo, número, série e ano.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
 
 namespace SageBGCOApi10
@@ -18,6 +19,16 @@ namespace SageBGCOApi10
         public decimal TotalDocumentoComIVA { get; set; }
         public Bancos Bancos { get; set; }
         public List<LotesLinha> Lotes { get; set; } = new List<LotesLinha>();
+
+        // inserido com o número 0, recebe o número seguinte do tipo, série e ano (1 quando não há nenhum)
+        public override int Inserir()
+        {
+            if (cab.NossoNoDocumento == 0)
+                cab.NossoNoDocumento = Memoria.DocumentosComerciais.Values.Where(d => d.cab.TipoDocumento == cab.TipoDocumento && d.cab.Serie == cab.Serie && d.cab.Ano == cab.Ano)
+                                                                           .Select(d => d.cab.NossoNoDocumento).DefaultIfEmpty(0).Max() + 1;
+
+            return base.Inserir();
+        }
 
         public short AdicionaLote(LotesLinha Lote)
         {

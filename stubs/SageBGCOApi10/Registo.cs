@@ -31,7 +31,7 @@ namespace SageBGCOApi10
             return 0;
         }
 
-        public int Inserir()
+        public virtual int Inserir()
         {
             return Tabela.ContainsKey(Chave()) ? pErro("O registo já existe (" + Chave() + ")") : pGravar();
         }

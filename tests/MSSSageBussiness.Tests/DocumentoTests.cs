@@ -86,10 +86,13 @@ namespace MSSSageBussiness.Tests
             Memoria.CustosMedios[Memoria.Chave("A", "A4")] = 7.25m;
             Memoria.CustosMedios[Memoria.Chave("A", "A3")] = 6.5m;
 
+            // as notas de encomenda vão com o número 0 e recebem o número seguinte da série
             Assert.True(Documento(Cab("NE", 40), new[] { Lin("NE", 40, 1) }, "1", out string sMsg), sMsg);
+            Assert.True(Documento(Cab("NE", 42), new[] { Lin("NE", 42, 1) }, "1", out sMsg), sMsg);
             Assert.True(Documento(Cab("TR", 41), new[] { Lin("TR", 41, 1) }, "5", out sMsg), sMsg);
 
-            DocumentoComercialClass doc = Guardado("ECL", 0), tra = Guardado("TRA", 41);
+            DocumentoComercialClass doc = Guardado("ECL", 1), tra = Guardado("TRA", 41);
+            Assert.Equal(2, Guardado("ECL", 2).cab.NossoNoDocumento);
             Assert.Equal(("A3", 4, "A4", 7.25m), (doc.cab.Terceiro, doc.cab.TipoTerceiro, doc.Linhas[0].Armazem, doc.Linhas[0].PrecoUnitario));
             Assert.Equal(("A4", "A3", 6.5m), (tra.cab.Terceiro, tra.Linhas[0].Armazem, tra.Linhas[0].PrecoUnitario));
         }
