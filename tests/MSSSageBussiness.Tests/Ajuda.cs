@@ -73,7 +73,7 @@ namespace MSSSageBussiness.Tests
             DataSet ds = new DataSet();
             ds.ReadXml(sShipped);
             foreach (string sPar in sPares.Split(';'))
-                ds.Tables["PAR"].Select("PARCOD = '" + sPar.Split('=')[0] + "'")[0]["PARVAL"] = sPar.Substring(sPar.IndexOf('=') + 1);
+                ds.Tables["PAR"].Select("PARCOD = " + MSSDUtils.cStrings.sysQuotedStr(sPar.Split('=')[0]))[0]["PARVAL"] = sPar.Substring(sPar.IndexOf('=') + 1);
 
             cDatabase.sDatabasePath = Path.Combine(Path.GetTempPath(), "MSSDatabase-" + Guid.NewGuid() + ".xml");
             ds.WriteXml(cDatabase.sDatabasePath);
