@@ -1284,11 +1284,11 @@ namespace MSSSageBussiness
                                 ddes = ddes * cConversions.sysStringToDecimal(dtRCC["RCCTXD"].ToString()) / 100;
                             }
 
-                            // ValorPago is the line value minus the discount, with the sign
+                            // ValorPago is the line value less the discount, with the sign
                             // flipped. For a line of -50 at RCCTXD 2 the discount is 50 * 2 / 100
-                            // = 1, so ValorPago is (-50 - 1) * -1 = 51 and ValorDesconto stays
+                            // = 1, so ValorPago is (-50 + 1) * -1 = 49 and ValorDesconto stays
                             // positive.
-                            BusinessDocFinanceiroLin.ValorPago = (cConversions.sysStringToDecimal(drRCL["RCLVLR"].ToString()) - ddes) * (-1);
+                            BusinessDocFinanceiroLin.ValorPago = (cConversions.sysStringToDecimal(drRCL["RCLVLR"].ToString()) + ddes) * (-1);
                         }
                         else
                         {

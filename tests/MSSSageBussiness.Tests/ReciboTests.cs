@@ -48,10 +48,10 @@ namespace MSSSageBussiness.Tests
         [Fact]
         public void pRecibo_credito_tipo_desconhecido_e_pagamentos()
         {
-            // -50 a 2%: desconto 1, ValorPago (-50 - 1) x -1 = 51
+            // -50 a 2%: desconto 1, ValorPago (-50 + 1) x -1 = 49
             Assert.True(Recibo(Cab(11), new[] { Lin("-50", "XX") }, out string sMsg, "RCPVLC=49;RCPDTC="), sMsg);
             DocumentoFinanceiroClass rec = Guardado(11);
-            Assert.Equal(("XX", 1m, 51m), (rec.Linhas[0].TipoDocumentoLiq, rec.Linhas[0].ValorDesconto, rec.Linhas[0].ValorPago));
+            Assert.Equal(("XX", 1m, 49m), (rec.Linhas[0].TipoDocumentoLiq, rec.Linhas[0].ValorDesconto, rec.Linhas[0].ValorPago));
             Assert.Equal(("CHQ", ""), (rec.cab.TpDocMvBnc, rec.cab.DataValor));
 
             Assert.True(Recibo(Cab(12), new[] { Lin("100") }, out sMsg), sMsg);
