@@ -272,7 +272,8 @@ namespace MSSSageBussiness
                     // anular
                     if (dtDCC["DCCANU"].ToString() == "S")
                     {
-                        BusinessDocComercial.Remover();
+                        if (BusinessDocComercial.Remover() != 0)
+                            throw new Exception("Erro a anular o documento (" + BusinessDocComercial.UltimaMensagem() + ")");
                         return true;
                     }
 
@@ -960,7 +961,8 @@ namespace MSSSageBussiness
                     // o documento foi integrado, caso se trate de uma anulação então deverá remover o documento
                     if (dtDCC["DCCANU"].ToString() == "S")
                     {
-                        BusinessDocComercial.Remover();
+                        if (BusinessDocComercial.Remover() != 0)
+                            throw new Exception("Erro a anular o documento (" + BusinessDocComercial.UltimaMensagem() + ")");
                     }
                     // documenos contabilisticos
                     else if (drDocument["DOCLigaContab"].ToString() == "1")
@@ -1173,7 +1175,8 @@ namespace MSSSageBussiness
                     // ---------------------------------------
                     if (dtRCC["RCCANU"].ToString() == "S")
                     {
-                        BusinessDocFinanceiro.Remover();
+                        if (BusinessDocFinanceiro.Remover() != 0)
+                            throw new Exception("Erro a anular o recibo (" + BusinessDocFinanceiro.UltimaMensagem() + ")");
                         BusinessDocFinanceiro = null;
                     }
                     else

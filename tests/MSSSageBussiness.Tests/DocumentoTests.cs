@@ -133,6 +133,11 @@ namespace MSSSageBussiness.Tests
 
             Assert.True(Documento(Cab("FT", 60, "DCCANU=S"), new[] { Lin("FT", 60, 1) }, "2", out sMsg), sMsg);
             Assert.False(Memoria.DocumentosComerciais.ContainsKey(Memoria.Chave("FAC", 60, 1, 2026)));
+
+            // um registo que o pacote não consegue remover: a anulação falha
+            Memoria.DocumentosComerciais[Memoria.Chave("FAC", 61, 1, 2026)] = new DocumentoComercialClass();
+            Assert.False(Documento(Cab("FT", 61, "DCCANU=S"), new[] { Lin("FT", 61, 1) }, "2", out sMsg));
+            Assert.StartsWith("Erro a anular o documento", sMsg);
         }
     }
 }

@@ -70,6 +70,11 @@ namespace MSSSageBussiness.Tests
 
             Assert.True(Recibo(Cab(13, "RCCANU=S"), new[] { Lin("100") }, out sMsg), sMsg);
             Assert.False(Memoria.DocumentosFinanceiros.ContainsKey(Memoria.Chave("REC", 13, 1, 2026)));
+
+            // um registo que o pacote não consegue remover: a anulação falha
+            Memoria.DocumentosFinanceiros[Memoria.Chave("REC", 14, 1, 2026)] = new DocumentoFinanceiroClass();
+            Assert.False(Recibo(Cab(14, "RCCANU=S"), new[] { Lin("100") }, out sMsg));
+            Assert.StartsWith("Erro a anular o recibo", sMsg);
         }
     }
 }
