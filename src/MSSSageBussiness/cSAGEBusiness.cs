@@ -846,15 +846,6 @@ namespace MSSSageBussiness
                             // Type 2 marks the fee as a separate line from the item line of type
                             // 1.
                             BusinessDocComercialLin.TipoDeLinha = 2;
-                            BusinessDocComercial.SugereValoresLin(BusinessDocComercialLin,
-                                                             true, // total das linhas 
-                                                             true, // pvp
-                                                             true, // descrição
-                                                             false, // peso
-                                                             false, // preço
-                                                             false,// stocks
-                                                             false // Book mark GUID
-                                                            );
                             // The fee line takes the next number after its source line, after
                             // iAcrAux has been incremented.
                             BusinessDocComercialLin.NumeroDaLinha = (short)(cConversions.sysStringToInt(drDCL["DCLLIN"].ToString()) + iAcrAux);
@@ -871,6 +862,15 @@ namespace MSSSageBussiness
                                 BusinessDocComercialLin.Armazem = cStrings.sysExtractString(drCurrentSalesman["USRACL"].ToString(), 4, cStrings.sMSSSEPACL);
 
                             BusinessDocComercialLin.Artigo = sTaxa;
+                            BusinessDocComercial.SugereValoresLin(BusinessDocComercialLin,
+                                                             true, // total das linhas 
+                                                             true, // pvp
+                                                             true, // descrição
+                                                             false, // peso
+                                                             false, // preço
+                                                             false,// stocks
+                                                             false // Book mark GUID
+                                                            );
                             BusinessDocComercialLin.Quantidade = cConversions.sysStringToDecimal(drDCL["DCLQT2"].ToString());
                             BusinessDocComercialLin.PrecoUnitario = dTaxa;
                             BusinessDocComercialLin.TaxaIva = cConversions.sysStringToDecimal(drDCL["DCLTXI"].ToString());
