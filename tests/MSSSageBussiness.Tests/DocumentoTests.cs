@@ -106,8 +106,8 @@ namespace MSSSageBussiness.Tests
             Linha("DCT", "DCTEXR=2026;DCTTPD=FT;DCTSER=1;DCTNDC=50;DCTLIN=2;DCTQTD=1;DCTLOT=L2;DCTACL=FL9", dtDCT);
             DataRow[] drsDCL =
             {
-                Lin("FT", 50, 1, "DCLI1V=0.5;DCLOTP=ZZ;DCLOND=9"),
-                Lin("FT", 50, 2, "DCLART=B;DCLOTP=NE;DCLOND=3"),
+                Lin("FT", 50, 1, "DCLI1V=0.5;DCLOTP=NE;DCLOND=3"),
+                Lin("FT", 50, 2, "DCLART=B;DCLOTP=ZZ;DCLOND=9"),
             };
 
             Assert.True(Documento(Cab("FT", 50), drsDCL, "2", out string sMsg, dtDCT), sMsg);
@@ -115,7 +115,7 @@ namespace MSSSageBussiness.Tests
             DocumentoComercialClass doc = Guardado("FAC", 50);
             Assert.Equal(new[] { "A:1:1", "TAXA:2:2", "B:3:1" }, doc.Linhas.Select(l => l.Artigo + ":" + l.NumeroDaLinha + ":" + l.TipoDeLinha));
             Assert.Equal((0.5m, 2m), (doc.Linhas[1].PrecoUnitario, doc.Linhas[1].Quantidade));
-            Assert.Equal(("ZZ", 9, "ECL", 3), (doc.Linhas[0].Ordoc, doc.Linhas[0].Ornum, doc.Linhas[2].Ordoc, doc.Linhas[2].Ornum));
+            Assert.Equal(("ECL", 3, "ZZ", 9), (doc.Linhas[0].Ordoc, doc.Linhas[0].Ornum, doc.Linhas[2].Ordoc, doc.Linhas[2].Ornum));
 
             Assert.Equal(new[] { "L1:L1:3:2:A4", "L2:FL9:3:1:A4" }, doc.Lotes.Select(l => l.campos.CodigoLote + ":" + l.campos.VossoLote + ":" + l.NumeroLinhaDocComercial + ":" + l.QuantidadeMovimentada + ":" + l.campos.Armazem));
             Assert.Equal(new DateTime(2027, 12, 31).ToShortDateString(), doc.Lotes[0].campos.DataValidade);
