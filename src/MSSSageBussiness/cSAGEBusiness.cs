@@ -76,7 +76,7 @@ namespace MSSSageBussiness
 
                 BusinessCliente.ZONAGE = drCurrentSalesman["USRZona"].ToString();
                 BusinessCliente.PAIS = drCurrentSalesman["USRSubZona"].ToString();
-                BusinessCliente.SitioDaEmpresa = cStrings.sysExtractString(dtCLI["CLIACL"].ToString(), 12, cStrings.sMSSSEPACL).Replace(cStrings.sMSSETX.ToString(), "").ToString();
+                BusinessCliente.SitioDaEmpresa = cStrings.sysExtractString(dtCLI["CLIACL"].ToString(), 12, cStrings.sMSSSEPACL).Replace(cStrings.sMSSETX.ToString(), "");
 
                 if (dtCLI["CLITIP"].ToString().ToUpper() == "P") BusinessCliente.PotencialCliente = 1;
 
@@ -179,7 +179,7 @@ namespace MSSSageBussiness
                 BusinessFornecedor.Moeda = cDatabase.pGetParValue("CFGMoedaDefault");
 
                 BusinessFornecedor.PAÍS = drCurrentSalesman["USRSubZona"].ToString();
-                BusinessFornecedor.SitioDaEmpresa = cStrings.sysExtractString(dtCLI["CLIACL"].ToString(), 12, cStrings.sMSSSEPACL).Replace(cStrings.sMSSETX.ToString(), "").ToString();
+                BusinessFornecedor.SitioDaEmpresa = cStrings.sysExtractString(dtCLI["CLIACL"].ToString(), 12, cStrings.sMSSSEPACL).Replace(cStrings.sMSSETX.ToString(), "");
 
 
                 // valida a informação introduzida
@@ -480,7 +480,7 @@ namespace MSSSageBussiness
                 {
                     // The signature fields are sent only for documents signed on the device. In
                     // that case Origem above is Finalizado for types A and G.
-                    BusinessDocComercial.cab.HashSign = dtDCC["DCCSIG"].ToString(); ;
+                    BusinessDocComercial.cab.HashSign = dtDCC["DCCSIG"].ToString();
                     BusinessDocComercial.cab.HashControl = dtDCC["DCCSIV"].ToString();
                     string sVal = "0240";
 
@@ -493,7 +493,7 @@ namespace MSSSageBussiness
                     BusinessDocComercial.cab.HashCertificate = (short)int.Parse(sVal);
                     // Example: ERP type FA, series 1, number 25 gives "FA 1/25".
                     BusinessDocComercial.cab.InvoiceNo = drDocument["DOCERP"].ToString() + " " + dtDCC["DCCSER"].ToString() + "/" + dtDCC["DCCNDC"].ToString();
-                    BusinessDocComercial.cab.SystemEntryDate = cConversions.sysMSSDateTimeFormated(dtDCC["DCCDTA"].ToString() + dtDCC["DCCHOR"].ToString(), 0).ToString();
+                    BusinessDocComercial.cab.SystemEntryDate = cConversions.sysMSSDateTimeFormated(dtDCC["DCCDTA"].ToString() + dtDCC["DCCHOR"].ToString(), 0);
                 }
 
                 // Every posted document is marked approved on its own document date.
@@ -927,7 +927,7 @@ namespace MSSSageBussiness
                     // adds a line of 0.03. Negative gaps and gaps above 0.05 leave the document as
                     // calculated.
                     decimal dDif = cConversions.sysStringToDecimal(dtDCC["DCCTDC"].ToString()) - BusinessDocComercial.TotalDocumentoComIVA;
-                    if (dDif > 0 && dDif <= cConversions.sysStringToDecimal("0.05"))
+                    if (dDif > 0 && dDif <= 0.05m)
                     {
                         BusinessDocComercialLin = new SageBGCOApi10.DocumentosGcLin();
                         BusinessDocComercialLin.Artigo = "ARRED";
