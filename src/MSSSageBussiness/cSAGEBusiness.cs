@@ -339,7 +339,7 @@ namespace MSSSageBussiness
 
                     // dados do cliente
                     BusinessCliente = new SageBGCOApi10.Clientes();
-                    int iRet1 = BusinessCliente.Ler(sCLI, "");
+                    BusinessCliente.Ler(sCLI, "");
 
                     if (cConversions.sysStringToInt(drDocument["DOCVndCli"].ToString()) == 1)
                         BusinessDocComercial.cab.Vendedor = BusinessCliente.VENDED;
@@ -1043,9 +1043,9 @@ namespace MSSSageBussiness
                 string sDecPass;
                 // A stored password starting with "ENCRYPTED:" is decrypted without the prefix.
                 // Any other value is used as it is.
-                if (cStrings.sysLeft(sPass, ("ENCRYPTED:").Length) == "ENCRYPTED:")
+                if (cStrings.sysLeft(sPass, "ENCRYPTED:".Length) == "ENCRYPTED:")
                 {
-                    cEncryption.Decrypt_MSS(cStrings.sysMiddle(sPass, ("ENCRYPTED:").Length), cDatabase.sEncryptionPassword, cDatabase.sEncryptionExtraKey, out sDecPass, out sMsg);
+                    cEncryption.Decrypt_MSS(cStrings.sysMiddle(sPass, "ENCRYPTED:".Length), cDatabase.sEncryptionPassword, cDatabase.sEncryptionExtraKey, out sDecPass, out sMsg);
                     // se for encriptada tem a palavra ENCRYPTED: e a palavra chae
                     BusinessApp.Password = sDecPass;
                 }
@@ -1083,13 +1083,13 @@ namespace MSSSageBussiness
             string sStrNum = sStrDesc.Replace(",", ".");
             decimal dtot = 1;
 
-            for (int i = (1); i <= (iTNum); i++)
+            for (int i = 1; i <= iTNum; i++)
                 dtot = dtot * (100 - cConversions.sysStringToDecimal(cStrings.sysExtractString(sStrNum, i, "+"))) / 100;
 
             // Cascaded discounts are combined into one equivalent percentage. For "10+5+0+0" the
             // factors are 0.90 * 0.95 * 1 * 1 = 0.855, so the result is 100 - 85.5 = 14.5. It is
             // rounded to 4 decimals.
-            dtot = 100 - dtot * (100);
+            dtot = 100 - dtot * 100;
 
             return Math.Round(dtot, 4);
 
