@@ -26,14 +26,14 @@ namespace MSSSageBussiness
         private static SageBGCOApi10.Clientes BusinessCliente = null;
         private static SageBGCOApi10.DocumentoFinanceiro BusinessDocFinanceiro = null;
         private static SageBGCOApi10.DocumentosCcLin BusinessDocFinanceiroLin = null;
-        private static SageBGCOApi10.ArtigosArmazens BusinessArtAmazem = null;
+        private static SageBGCOApi10.ArtigosArmazens BusinessArtArmazem = null;
         private static SageBGCOApi10.Bancos BusinessBancos = null;
         private static SageBGCOApi10.DocumentoContabilistico BusinessDocContab = null;
         private static SageBGCOApi10.Fornecedores BusinessFornecedor = null;
         private static SageBGCOApi10.Unidades unidades = null;
         private static SageBGCOApi10.Artigos BusinessArtigos = null;
         // -------------------------------------------
-        # region cli pClientes(DataRow dtCLI, DataRow drCurrentSalesman, out sMsg)
+        # region cli pCliente(DataRow dtCLI, DataRow drCurrentSalesman, out sMsg)
         // -------------------------------------------
         // Gravar Cliente (API)
         // -------------------------------------------
@@ -538,7 +538,7 @@ namespace MSSSageBussiness
                     // nota de encomenda
                     if (drDocument["DOCCateg"].ToString() == "1" || drDocument["DOCCateg"].ToString() == "5")
                     {
-                        BusinessArtAmazem = new SageBGCOApi10.ArtigosArmazens();
+                        BusinessArtArmazem = new SageBGCOApi10.ArtigosArmazens();
 
                         // armazém da empresa técnica do doc
                         if (drDocument["DOCDirection"].ToString() == "2")
@@ -546,12 +546,12 @@ namespace MSSSageBussiness
                         else if (drDocument["DOCDirection"].ToString() == "3")
                             sAA = cStrings.sysExtractString(drCurrentSalesman["USRACL"].ToString(), 3, cStrings.sMSSSEPACL);
 
-                        BusinessArtAmazem.Ler(BusinessDocComercialLin.Artigo, sAA, "");
+                        BusinessArtArmazem.Ler(BusinessDocComercialLin.Artigo, sAA, "");
                         // Stock transfer lines carry no MSS price. They are valued at the average
                         // cost of the item in the source warehouse of the document.
-                        BusinessDocComercialLin.PrecoUnitario = BusinessArtAmazem.CustoMedio;
+                        BusinessDocComercialLin.PrecoUnitario = BusinessArtArmazem.CustoMedio;
                         BusinessDocComercialLin.DataMvStock = BusinessDocComercial.cab.Data;
-                        BusinessArtAmazem = null;
+                        BusinessArtArmazem = null;
                     }
                     // documentos valorizados
                     else
